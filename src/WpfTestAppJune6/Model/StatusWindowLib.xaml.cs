@@ -10,10 +10,7 @@ namespace WpfTestAppJune6.Model
     /// </summary>
     public partial class StatusWindowLib : Window
     {
-        /// <summary>
-        /// Static, so every instance binds to the same object; each new window replaces it.
-        /// </summary>
-        static Message display;
+        Message display;
         public int c { get; set; }
 
         /// <summary>

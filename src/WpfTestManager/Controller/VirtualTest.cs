@@ -44,10 +44,10 @@ namespace WpfTestManager.Controller
         public double Yield { get; set; }
 
         /// <summary>
-        /// async void, so callers cannot await it and any exception escapes to the dispatcher. Two
+        /// Returns when the run ends, so the caller can keep Start disabled until then: two
         /// overlapping calls would share the console writer and the counters.
         /// </summary>
-        public async void startTest(DataGrid TestResultGrid, TextBox textDisplay3, TextBlock txtTestResult, TextBox IdTxt) //start test
+        public async Task startTest(DataGrid TestResultGrid, TextBox textDisplay3, TextBlock txtTestResult, TextBox IdTxt) //start test
         {
             TestResult = "";
             textDisplay3.Clear();

@@ -37,13 +37,13 @@ namespace WpfTestManager.View
         }
 
         /// <summary>
-        /// startTest is called synchronously, so the button is disabled only while that call runs.
+        /// startTest is awaited, so the button stays disabled until the whole run ends.
         /// </summary>
-        private void startBtn3_Click(object sender, RoutedEventArgs e)
+        private async void startBtn3_Click(object sender, RoutedEventArgs e)
         {
             startBtn3.IsEnabled = false;
             VirtualTest vt = new VirtualTest();
-            vt.startTest(TestResultGrid, textDisplay3, txtTestResult, IdTxt);
+            await vt.startTest(TestResultGrid, textDisplay3, txtTestResult, IdTxt);
             startBtn3.IsEnabled = true;
         }
 
@@ -79,7 +79,7 @@ namespace WpfTestManager.View
 
         private void startBtn1_Click(object sender, RoutedEventArgs e)
         {
-            
+            EventSender.SendData("\nData event sent at " + DateTime.Now.ToLongTimeString());
         }
 
         private void stopBtn1_Click(object sender, RoutedEventArgs e)
