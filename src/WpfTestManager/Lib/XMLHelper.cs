@@ -12,7 +12,7 @@ namespace WpfTestManager.Lib
 
         /// <summary>
         /// Appends one Test element under the first TestResult element and saves. A missing file or
-        /// missing TestResult element is swallowed, so that result is not stored.
+        /// missing TestResult element is shown in a message box, and that result is not stored.
         /// </summary>
         public static void SaveResult(double Vin, double Vout, double Vgain, int rN, string TotalResult)
         {
@@ -31,7 +31,10 @@ namespace WpfTestManager.Lib
             doc.Descendants("TestResult").First().Add(testResultdata);
             doc.Save(filePath);
             }
-            catch { }
+            catch (Exception xe)
+            {
+                MessageBox.Show(xe.Message);
+            }
         }
 
 
