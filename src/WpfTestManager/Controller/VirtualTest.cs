@@ -34,7 +34,7 @@ namespace WpfTestManager.Controller
 
         public string TotalResult { get; private set; }
         private Random r;
-        public int rN { get; private set; }
+        public int DeviceId { get; private set; }
         public double Vin { get; private set; }
         public double Vout { get; private set; }
         public double Vgain { get; private set; }
@@ -60,8 +60,8 @@ namespace WpfTestManager.Controller
             await Task.Delay(200);
             r = new Random();
             // The device id is random in 0..49999, so two units can get the same id.
-            rN = r.Next(50000);
-            IdTxt.Text = rN.ToString();
+            DeviceId = r.Next(50000);
+            IdTxt.Text = DeviceId.ToString();
             txtTestResult.Background = Brushes.Snow;
             txtTestResult.Text = " Test Ongoing ...";
             Console.WriteLine("\nChecking connection with instrument... ");
@@ -129,9 +129,9 @@ namespace WpfTestManager.Controller
             Console.WriteLine("\nClosing connection with instrument... ");
             await Task.Delay(300);
             //display result
-            string seprator = "\n------------------------------";
-            string cThePackage = seprator + "\nTest Result Output" + seprator;
-            Console.WriteLine(cThePackage + "\nDevice Id : " + rN + TestResult);
+            string separator = "\n------------------------------";
+            string resultHeader = separator + "\nTest Result Output" + separator;
+            Console.WriteLine(resultHeader + "\nDevice Id : " + DeviceId + TestResult);
             // The unit passes only when all three sub-tests pass. Exactly one of PassUnit and
             // FailUnit grows, and TotalUnit grows every run.
             if (VinResult == "Passed" && VoutResult == "Passed" && VgainResult == "Passed") 
@@ -149,7 +149,7 @@ namespace WpfTestManager.Controller
             double result = (double)PassUnit / (double)TotalUnit*100;
             Yield = Math.Round((double)result, 2);
 
-            string TotalResultString = seprator + "\nTest Result : " + TotalResult +seprator + "\nUnits tested: "+ TotalUnit + "      Pass Units: "+ PassUnit + "        Yield: " + Yield;
+            string TotalResultString = separator + "\nTest Result : " + TotalResult +separator + "\nUnits tested: "+ TotalUnit + "      Pass Units: "+ PassUnit + "        Yield: " + Yield;
             Console.WriteLine(TotalResultString);
             if (TotalResult == "Fail") 
             { 
@@ -162,7 +162,7 @@ namespace WpfTestManager.Controller
             txtTestResult.Text = "         " + TotalResult;
 
             //Save test result to xml
-            WpfTestManager.Lib.XMLHelper.SaveResult(Vin, Vout, Vgain, rN, TotalResult);
+            WpfTestManager.Lib.XMLHelper.SaveResult(Vin, Vout, Vgain, DeviceId, TotalResult);
             // Reloads the whole XML file into the grid after the save, so the grid lists every
             // stored result, not just this run.
             ShowDataInGrid(TestResultGrid);
@@ -180,8 +180,8 @@ namespace WpfTestManager.Controller
         {
             Random random = new Random();
             int number = random.Next(4);
-            double mesurement = (number + 3.512) / 100;
-            return mesurement;
+            double measurement = (number + 3.512) / 100;
+            return measurement;
         }
 
         private double VoutTest()
@@ -193,8 +193,8 @@ namespace WpfTestManager.Controller
             // can be correlated.
             Random random2 = new Random();
             int number2 = random2.Next(2, 5);
-            double mesurement = number2 + result3Dec;
-            return mesurement;
+            double measurement = number2 + result3Dec;
+            return measurement;
         }
 
         /// <summary>
@@ -254,7 +254,7 @@ namespace WpfTestManager.Controller
 
             // The JSON is built by concatenating text, so a value containing a quote would break
             // the parse. Numbers use the current culture's decimal separator.
-            JObject jsonVal = JObject.Parse("{ 'actionID': 'amptest', 'Id':'" + rN + "', 'vin':'" + Vin + "', 'vout':'" + Vout + "', 'vgain': '" + Vgain + "', 'result':'" + TotalResult + "', 'yield':'" + Yield + "' }");
+            JObject jsonVal = JObject.Parse("{ 'actionID': 'amptest', 'Id':'" + DeviceId + "', 'vin':'" + Vin + "', 'vout':'" + Vout + "', 'vgain': '" + Vgain + "', 'result':'" + TotalResult + "', 'yield':'" + Yield + "' }");
             String data1 = jsonVal.ToString();
             try
             {
@@ -269,7 +269,7 @@ namespace WpfTestManager.Controller
             }
             // The second payload uses different key casing and no yield field, so the two
             // endpoints take different schemas.
-            JObject jsonVal2 = JObject.Parse("{ 'actionID': 'add', 'Id':'" + rN + "', 'Vin':'" + Vin + "', 'Vout':'" + Vout + "', 'Vgain': '" + Vgain + "', 'TestResult':'" + TotalResult + "' }");
+            JObject jsonVal2 = JObject.Parse("{ 'actionID': 'add', 'Id':'" + DeviceId + "', 'Vin':'" + Vin + "', 'Vout':'" + Vout + "', 'Vgain': '" + Vgain + "', 'TestResult':'" + TotalResult + "' }");
             String data = jsonVal2.ToString();
             try
             {

@@ -14,14 +14,14 @@ namespace WpfTestManager.Lib
         /// Appends one Test element under the first TestResult element and saves. A missing file or
         /// missing TestResult element is shown in a message box, and that result is not stored.
         /// </summary>
-        public static void SaveResult(double Vin, double Vout, double Vgain, int rN, string TotalResult)
+        public static void SaveResult(double Vin, double Vout, double Vgain, int DeviceId, string TotalResult)
         {
             try
             {
             XDocument doc = XDocument.Load(filePath);
             XElement testResultdata =
                 new XElement("Test",
-                     new XElement("ID", rN),
+                     new XElement("ID", DeviceId),
                      new XElement("Vin", Vin),
                      new XElement("Vout", Vout),
                      new XElement("Vgain", Vgain),
