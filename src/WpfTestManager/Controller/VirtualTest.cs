@@ -108,8 +108,7 @@ namespace WpfTestManager.Controller
             await Task.Delay(300);
             // Uses the rounded Vin and Vout. For example 4.511 / 0.035 gives 128.886, against the
             // 55.000 limit.
-            var Vgaint = Vout/Vin ;
-            Vgain = Math.Round(Vgaint,3);
+            Vgain = Math.Round(Vout / Vin, 3);
             string VgainResult = "";
             string VgainRes = "";
             if (Vgain > 55.000) { VgainResult = "Passed"; }
@@ -146,8 +145,7 @@ namespace WpfTestManager.Controller
             TotalUnit = TotalUnit + 1;
             // TotalUnit was just incremented, so it is at least 1 and the division is defined. For
             // example 7 passes out of 9 gives 77.78.
-            double result = (double)PassUnit / (double)TotalUnit*100;
-            Yield = Math.Round((double)result, 2);
+            Yield = Math.Round((double)PassUnit / TotalUnit * 100, 2);
 
             string TotalResultString = separator + "\nTest Result : " + TotalResult +separator + "\nUnits tested: "+ TotalUnit + "      Pass Units: "+ PassUnit + "        Yield: " + Yield;
             Console.WriteLine(TotalResultString);
@@ -247,11 +245,6 @@ namespace WpfTestManager.Controller
 
         private void SendData()
         {
-            RestClient client = new RestClient("https://testlab.example/device/");
-            RestClient clientV = new RestClient("https://testlab.example/device/", HttpVerb.POST);
-            RestClient clientM = new RestClient("https://testlab.example/testresult");
-            RestClient clientMPost = new RestClient("https://testlab.example/testresult", HttpVerb.POST);
-
             // The JSON is built by concatenating text, so a value containing a quote would break
             // the parse. Numbers use the current culture's decimal separator.
             JObject jsonVal = JObject.Parse("{ 'actionID': 'amptest', 'Id':'" + DeviceId + "', 'vin':'" + Vin + "', 'vout':'" + Vout + "', 'vgain': '" + Vgain + "', 'result':'" + TotalResult + "', 'yield':'" + Yield + "' }");
