@@ -58,7 +58,7 @@ namespace WpfTestManager.Lib
 
         }
 
-        public static void DeleteXMLfile(string filePath)
+        public static void ClearXMLData(string filePath)
         {
             try
             {

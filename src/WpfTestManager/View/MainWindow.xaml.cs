@@ -123,7 +123,7 @@ namespace WpfTestManager.View
             try
             {
                 // Results from earlier runs are emptied before the grid is first filled.
-                XMLHelper.DeleteXMLfile(filePath);
+                XMLHelper.ClearXMLData(filePath);
 
                 await Task.Delay(1000);
                 VirtualTest vt = new VirtualTest();
