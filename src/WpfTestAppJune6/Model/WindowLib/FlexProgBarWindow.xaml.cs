@@ -14,10 +14,10 @@ namespace WpfTestAppJune6.Model.WindowLib
     {
 
         /// <summary>
-        /// t is the delay per step in units of 10 ms. With 101 steps, t=2 runs about 2 s. Count
-        /// makes the bar indeterminate.
+        /// t is the delay per step in units of 10 ms. With 101 steps, t=2 runs about 2 s.
+        /// IsIndeterminate makes the bar indeterminate.
         /// </summary>
-        public FlexProgBarWindow(string title, int t, bool Count)
+        public FlexProgBarWindow(string title, int t, bool IsIndeterminate)
         {
             InitializeComponent();
 
@@ -25,12 +25,12 @@ namespace WpfTestAppJune6.Model.WindowLib
 
             this.Show();
             //t : 10 ms is the base resolution
-            progBarDoWork(t, Count);
+            progBarDoWork(t, IsIndeterminate);
             // progBarDoWork returns at its first await, so the title is still set right away.
             Title = title;
         }
                 
-        async void progBarDoWork(int t, bool Count = true)
+        async void progBarDoWork(int t, bool IsIndeterminate = true)
         {
             await Task.Run(() =>
             {
@@ -45,7 +45,7 @@ namespace WpfTestAppJune6.Model.WindowLib
                         {
                             this.progBar.Value = i;
                             // When indeterminate, the bar animates and Value is not shown.
-                            this.progBar.IsIndeterminate = Count;
+                            this.progBar.IsIndeterminate = IsIndeterminate;
                         });
                         this.Dispatcher.Invoke(() =>
                         {
